@@ -1,0 +1,17 @@
+namespace OpenWord
+{
+	using System;
+	using System.Windows.Forms;
+
+	public static class Program
+	{
+		/// <summary>
+		/// The main entry point for the application.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new Form1());
+		}
+	}
+}
