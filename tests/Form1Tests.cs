@@ -103,15 +103,14 @@ namespace OpenWord.Tests
 			string rtf = Convert("btnToRTF", "Sample.rtf");
 			Assert.StartsWith(@"{\rtf", rtf);
 			Assert.Contains(FirstParagraph, rtf);
-			string text = Convert("btnToText", "Sample.txt");
-			Assert.Contains(FirstParagraph, text);
-			Assert.Contains(SecondParagraph, text);
+			Assert.Equal(FirstParagraph + "\n" + SecondParagraph + "\n", Convert("btnToText", "Sample.txt"));
 			string xml = Convert("btnToXml", "Sample.xml");
 			Assert.Contains("<w:wordDocument", xml);
 			Assert.Contains(FirstParagraph, xml);
 
 			Click("btnToHtml", Path.Combine(folder, "Cancelled.html"), false);
 			Assert.Equal(4, Directory.GetFiles(folder).Length);
+			Assert.False(File.Exists(Field<SaveFileDialog>("saveDoc").FileName));
 		}
 
 		[Fact]
