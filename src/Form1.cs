@@ -112,7 +112,7 @@ namespace OpenWord
 				object filename = saveDoc.FileName;
 				// The format comes from WdSaveFormat, and the dialog filter should match it so the
 				// file extension agrees with the format written.
-				object fileFormat = fileFormat = Word.WdSaveFormat.wdFormatHTML;
+				object fileFormat = Word.WdSaveFormat.wdFormatHTML;
 
 				// Save the document
 
@@ -134,7 +134,7 @@ namespace OpenWord
 			if(saveDoc.ShowDialog() == DialogResult.OK)
 			{
 				object filename = saveDoc.FileName;
-				object fileFormat = fileFormat = Word.WdSaveFormat.wdFormatRTF;
+				object fileFormat = Word.WdSaveFormat.wdFormatRTF;
 
 				// Save the document
 
@@ -171,7 +171,7 @@ namespace OpenWord
 			if(saveDoc.ShowDialog() == DialogResult.OK)
 			{
 				object filename = saveDoc.FileName;
-				object fileFormat = fileFormat = Word.WdSaveFormat.wdFormatText;
+				object fileFormat = Word.WdSaveFormat.wdFormatText;
 
 				// Save the document
 
@@ -193,7 +193,7 @@ namespace OpenWord
 			if(saveDoc.ShowDialog() == DialogResult.OK)
 			{
 				object filename = saveDoc.FileName;
-				object fileFormat = fileFormat = Word.WdSaveFormat.wdFormatXML;
+				object fileFormat = Word.WdSaveFormat.wdFormatXML;
 
 				// Save the document
 
